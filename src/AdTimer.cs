@@ -1,0 +1,10 @@
+public static class AdTimer 
+{
+    public static float TimeSinceLastAd { get => timeSinceLastAd; set => timeSinceLastAd = value; }
+    public const float minIntervalBetweenAds = 30f;
+    /// <summary>
+    /// Starts at -90 s, three intervals before launch. Ad results later store a Time.time timestamp
+    /// here.
+    /// </summary>
+    private static float timeSinceLastAd = -1 * (minIntervalBetweenAds * 3);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BackgroundSimpleDecorationPlacer : BackgroundDecorationPlacer
+{
+    public Levels ForLevel;
+}

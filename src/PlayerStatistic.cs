@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using UnityEngine;
+
+/// <summary>
+/// Single save holder. Data loads lazily the first time it is read.
+/// </summary>
+public class PlayerStatistic {
+
+    #region Fields
+
+    private static readonly string FILE_NAME = "PlayerStatistic.txt";
+
+    private PlayerStatisticData _data;
+
+    #endregion Fields
+
+
+    #region Properties
+
+    public static PlayerStatistic Instance {
+        get;
+        private set;
+    }
+
+    public PlayerStatisticData Data {
+        get {
+            if (_data == null) {
+                Load();
+            }
+            return _data;
+        }
+    }
+
+    #endregion Properties
+
+
+    #region Constructor
+
+    static PlayerStatistic () {
+        Instance = new PlayerStatistic();
+    }
+
+    #endregion Constructor
+
+
+    #region Methods
+
+    public string GetFilePath () {
+        string path = Path.Combine(Application.persistentDataPath, FILE_NAME);
+        return path;
+    }
+
+    /// <summary>
+    /// A missing file is written with defaults first, so the read below has a file to open. The
+    /// callback runs only after a successful read.
+    /// </summary>
+    public void Load (Action callback = null) {
+        XmlSerializer filse = new XmlSerializer(typeof(PlayerStatisticData));
+        string path = GetFilePath();
+        if (File.Exists(path) == false) {
+            _data = new PlayerStatisticData();
+            Save();
+        }
+
+        PlayerStatisticData loadedData;
+        // The stream is closed even if deserializing throws; the exception still propagates and
+        // _data is left unchanged.
+        FileStream file = new FileStream(path, FileMode.Open);
+        try {
+            loadedData = filse.Deserialize(file) as PlayerStatisticData;
+        }
+        finally {
+            file.Close();
+        }
+        _data = loadedData;
+
+        if (callback != null) {
+            callback();
+        }
+    }
+
+    /// <summary>
+    /// Serializes the current data as XML into persistentDataPath, replacing the whole previous
+    /// file.
+    /// </summary>
+    public void Save () {
+        PlayerStatisticData forRemoveData = new PlayerStatisticData();
+        forRemoveData = _data;
+
+        XmlSerializer file = new XmlSerializer(typeof(PlayerStatisticData));
+        string path = GetFilePath();
+        TextWriter textWriter = new StreamWriter(path);
+        file.Serialize(textWriter, forRemoveData);
+        textWriter.Close();
+    }
+
+    #endregion Methods
+}
