@@ -13,6 +13,8 @@ public class AdsVideoController : MonoBehaviour
     {
         // Whichever instance wakes last becomes Instance.
         Instance = gameObject.GetComponent<AdsVideoController>();
+        // AppLovin sends its events to this object by name, to onAppLovinEventReceived.
+        AppLovin.SetUnityAdListener(gameObject.name);
         Debug.Log("Unity Ads initialized: " + Advertisement.isInitialized);
         Debug.Log("Unity Ads is supported: " + Advertisement.isSupported);
         Debug.Log("Unity Ads test mode enabled: " + Advertisement.testMode);

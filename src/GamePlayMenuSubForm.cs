@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// In-game overlay: pause button, countdown, water, coins and experience indicators, mission start

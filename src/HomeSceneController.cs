@@ -25,6 +25,7 @@ public class HomeSceneController : MonoBehaviour
     private void Awake()
     {
         Init();
+        _gameCenterButton.onClick.AddListener(() => LeaderboardManager.AuthenticateToGameCenter());
     }
 
     /// <summary>

@@ -1,0 +1,11 @@
+/// <summary>
+/// States of Jim's movement.
+/// </summary>
+public enum JimBehaviourStates
+{
+    IDLE,
+    RUNING,
+    JUMPING,
+    FALLING,
+    CRASHED
+}
