@@ -319,9 +319,13 @@ namespace UnityEngine
         #region Input and screen
 
         /// <summary>Clicks the active, interactable button on the object of this name (also a tap there).</summary>
+        /// <summary>"Name#2" clicks the second such button on screen.</summary>
         public static bool Click(string objectName)
         {
-            var button = Object.FindObjectsOfType<UI.Button>().FirstOrDefault(b => b.gameObject.name == objectName && b.interactable);
+            string[] parts = objectName.Split('#');
+            int skip = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
+            var button = Object.FindObjectsOfType<UI.Button>().Where(b => b.gameObject.name == parts[0]).Skip(skip).FirstOrDefault();
+            if (button == null || !button.interactable) return false;
             if (button == null) return false;
             Rect r = button.GetComponent<RectTransform>().ScreenRect;
             Input.Tap(new Vector3(r.x + r.width / 2f, r.y + r.height / 2f, 0));
@@ -353,7 +357,7 @@ namespace UnityEngine
                         case UI.Text t: lines.Add(go.name + ": " + t.text); break;
                         case TMPro.TextMeshProUGUI t: lines.Add(go.name + ": " + t.text); break;
                         case UI.Button b: lines.Add("[button " + go.name + (b.interactable ? "]" : " (disabled)]")); break;
-                        case UI.Image i when i.enabled && (i.overrideSprite ?? i.sprite) != null:
+                        case UI.Image i when i.enabled && (i.overrideSprite ?? i.sprite) != null && (i.overrideSprite ?? i.sprite).name != "button":
                             lines.Add(go.name + " <" + (i.overrideSprite ?? i.sprite).name + ">"); break;
                     }
                 }
@@ -389,7 +393,7 @@ namespace UnityEngine
             if (method == null) return;
             object[] args = method.GetParameters().Length == 1 ? new[] { argument } : null;
             try { method.Invoke(target, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
     }
 
@@ -422,7 +426,14 @@ namespace UnityEngine
         {
             while (_stack.Count > 0 && !Done)
             {
-                if (!_stack.Peek().MoveNext())
+                bool more;
+                try { more = _stack.Peek().MoveNext(); }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    break;
+                }
+                if (!more)
                 {
                     _stack.Pop();
                     continue;

@@ -68,6 +68,9 @@ namespace UnityEngine
         public static void Log(object message) => Write(message?.ToString());
         public static void LogError(object message) => Write("ERROR: " + message);
 
+        /// <summary>As the engine does with a script's exception: logged, and the frame goes on.</summary>
+        public static void LogException(Exception e) => Write("EXCEPTION: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+
         private static void Write(string line)
         {
             Host.Log.Add(line);

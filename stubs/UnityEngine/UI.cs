@@ -43,10 +43,14 @@ namespace UnityEngine.Events
                 object[] args = m.GetParameters().Length == 0 ? null
                     : new object[] { call.ObjectArgument != null ? (object)call.ObjectArgument : call.IntArgument };
                 try { m.Invoke(m.IsStatic ? null : call.Target, args); }
-                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             }
             if (_listeners == null) return;
-            foreach (UnityAction action in _listeners.ToArray()) action();
+            foreach (UnityAction action in _listeners.ToArray())
+            {
+                try { action(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
         }
     }
 }
