@@ -169,12 +169,14 @@ namespace UnityEngine
             Contacts.Clear();
             Contacts.UnionWith(now);
 
+            // The side without the body hears first, so a creature that dies of the contact has
+            // already dealt its own part.
             foreach (var (a, b) in entered)
             {
                 if (!Live(a) || !Live(b)) continue;
-                a.gameObject.SendMessage("OnTriggerEnter2D", b);
-                if (!Live(a) || !Live(b)) continue;
                 b.gameObject.SendMessage("OnTriggerEnter2D", a);
+                if (!Live(a) || !Live(b)) continue;
+                a.gameObject.SendMessage("OnTriggerEnter2D", b);
             }
         }
 

@@ -66,6 +66,7 @@ namespace UnityEngine
         {
             UnloadScene();
             Time.timeScale = 1f;
+            Random.InitState(1);
             Input.Reset();
             LoadScene(buildIndex);
         }
