@@ -14,11 +14,13 @@ namespace Tests
     public sealed class Game
     {
         private static bool _registered;
-        public readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        public readonly string SaveFolder;
 
-        /// <summary>Starts at the splash; with toHome, waits until the home scene is open.</summary>
-        public Game(bool start = true, bool toHome = true)
+        /// <summary>Starts at the splash on a new save folder (or the given one); with toHome, waits
+        /// until the home scene is open.</summary>
+        public Game(bool start = true, bool toHome = true, string saveFolder = null)
         {
+            SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(SaveFolder);
             Application.persistentDataPath = SaveFolder;
             if (!_registered)
@@ -54,6 +56,37 @@ namespace Tests
         {
             Play("click PlayMission" + mission, "wait 0.5");
             if (Host.Click("CartoonClose")) Play("wait 0.1");
+            return this;
+        }
+
+        /// <summary>Runs frames until the condition holds; false if it does not within the time.</summary>
+        public bool Until(Func<bool> condition, float seconds = 30f)
+        {
+            for (float t = 0; t < seconds; t += Host.FrameTime)
+            {
+                if (condition()) return true;
+                Host.Frame();
+            }
+            return condition();
+        }
+
+        public static Jim Jim => Find<Jim>();
+
+        /// <summary>A field of the game's own objects, private or not.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(target);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Switches off the random spawners, for runs whose pick-ups must be exactly the laid ones.</summary>
+        public Game WithoutRandomSpawns()
+        {
+            foreach (string name in new[] { "RandomPlacerSkills", "RandomPlacerEnemiesFugitives", "RandomCoinsCreator" }) Object(name)?.SetActive(false);
             return this;
         }
 
