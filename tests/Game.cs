@@ -23,6 +23,7 @@ namespace Tests
             SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(SaveFolder);
             Application.persistentDataPath = SaveFolder;
+            PlayerStatistic.Instance.Load();
             if (!_registered)
             {
                 Scenes.Register();
