@@ -28,8 +28,8 @@ namespace Example
             {
                 Host.RegisterPrefab("JimTransform~" + look, () => JimTransform(look));
             }
-            Host.RegisterPrefab("JimImmortalBehavior", () => Immortal("JimImmortalBehavior", 5f));
-            Host.RegisterPrefab("JimImmortalAterRevivalBehavior", () => Immortal("JimImmortalAterRevivalBehavior", 3f));
+            Host.RegisterPrefab("JimImmortalBehavior", () => Immortal("JimImmortalBehavior", 3f));
+            Host.RegisterPrefab("JimImmortalAterRevivalBehavior", () => Immortal("JimImmortalAterRevivalBehavior", 2f));
             Parts.Register();
         }
 

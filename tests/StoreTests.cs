@@ -101,7 +101,7 @@ namespace Tests
             Transform behaviours = Game.Field<Transform>(Game.Jim.Controller, "_behaviorsContainer");
             Assert.NotNull(behaviours.GetComponentInChildren<JimImmortalBehavior>());
             Assert.True(Game.Jim.Controller.CreatureObject.Immortal);
-            game.Play("wait 6");
+            game.Play("wait 3.5");
             Assert.False(Game.Jim.Controller.CreatureObject.Immortal);
             Assert.Null(behaviours.GetComponentInChildren<JimImmortalBehavior>());
         }
