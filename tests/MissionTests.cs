@@ -140,8 +140,9 @@ namespace Tests
 
             game.Play("click PauseButton", "click PauseReplay").WithoutRandomSpawns();
             Body.MakeHealthInteraction(-90f, false);
-            Assert.True(game.Until(() => JimX > 37f));
-            Assert.Equal(0f, Game.Jim.Health);
+            Assert.True(game.Until(() => Game.Jim.Health == 0f));
+            Assert.InRange(JimX, 34f, 37f);
+            game.Play("wait 0.1");
             Assert.Equal("3", game.Text("ReviveTriesLeft"));
             Assert.Contains("[button LoseRevive]", game.Screen);
             Assert.True(Paused);
