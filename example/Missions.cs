@@ -125,12 +125,14 @@ namespace Example
             GameObject mountains = Go("Mountains", container);
             for (int i = 0; i < 3; i++)
             {
-                GameObject part = Go("MountainPart" + (i + 1), mountains.transform, 10f * i, 3f, Layers.Parallax);
+                GameObject part = Go("MountainPart" + (i + 1), mountains.transform, -10f * i, 3f, Layers.Parallax);
                 Box(part, 0.2f, 1f, 5f, 0f);
                 part.Add<ParallaxNestedComponent>();
             }
-            mountains.Add<ParallaxObject>("_startSpeed", -3f, "partOffset", new Vector3(10f, 0f, 0f));
-            GameObject disabler = Go("LevelDisabler", container, -25f, 3f, Layers.LevelDisabler, "LevelDisabler");
+            // Speeds can't be negative, so the layer drifts ahead of its container and a part that
+            // reaches the disabler goes back to the end of the row.
+            mountains.Add<ParallaxObject>("_startSpeed", 2f, "partOffset", new Vector3(-10f, 0f, 0f));
+            GameObject disabler = Go("LevelDisabler", container, 15f, 3f, Layers.LevelDisabler, "LevelDisabler");
             disabler.Add<Rigidbody2D>();
             Box(disabler, 0.2f, 20f);
         }

@@ -44,6 +44,7 @@ public class LevelVariableObject : MonoBehaviour
     public virtual void ChangeLevel()
     {
         CurrentLevel = GetNextLevel(CurrentLevel);
+        ChangeStartLevel(CurrentLevel);
         ChangeLevelAnimation();
     }
 
@@ -91,6 +92,7 @@ public class LevelVariableObject : MonoBehaviour
     public virtual void ChangeStartLevel(Levels newLevelIndex)
     {
         _startLevel = newLevelIndex;
+        CurrentLevel = newLevelIndex;
         // Recorded so the editor-only Update reapplies sprites only when the inspector value
         // changes.
         _prevStartLevel = _startLevel;
