@@ -218,6 +218,17 @@ namespace Tests
         }
 
         [Fact]
+        public void EachReviveCostsAStar()
+        {
+            var game = new Game().StartMission().WithoutRandomSpawns().Play("wait 1");
+            Kill();
+            game.Play("wait 0.1", "click LoseRevive", "wait 0.1");
+            RunToTheFinish(game);
+            Assert.Equal(2, game.Screen.Split('\n').Count(l => l.EndsWith("<star_gold>")));
+            Assert.Equal(1, Game.Field<MissionScore>(MissionController.Instance, "_missionScore").NumberOfLoses);
+        }
+
+        [Fact]
         public void ALowerScoreKeepsTheBestAndTheWinButtonsReplayOrGoOn()
         {
             var game = new Game(toHome: false);
