@@ -89,7 +89,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Realtime += FrameTime;
-            Time.RealtimeSinceStartup = Realtime;
 
             RunStarts();
             FixedAccumulator += Time.deltaTime;

@@ -72,8 +72,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -219,8 +217,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -279,8 +275,6 @@ namespace UnityEngine
 
         public int childCount => Children.Count;
         public Transform GetChild(int index) => Children[index];
-
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

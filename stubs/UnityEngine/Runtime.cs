@@ -23,14 +23,12 @@ namespace UnityEngine
     public static class Time
     {
         internal static double TimeValue;
-        internal static double RealtimeSinceStartup;
         private static float _timeScale = 1f;
 
         public static float time => (float)TimeValue;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float realtimeSinceStartup => (float)RealtimeSinceStartup;
 
         public static float timeScale
         {
