@@ -62,9 +62,9 @@ namespace Tests
             Assert.InRange(Game.Jim.DistanceTraveled, 19f, 21f);
             Assert.Equal(Game.Jim.DistanceTraveled, Game.Save.CurrentLevelValues, 1.5f);
             Assert.Equal("1", game.Text("ExperienceLevel"));
-            var sign = UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().First(t => t.name == "SignText" && t.text == "30");
+            var sign = UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().First(t => t.name == "SignText" && t.text == "20");
             float start = Game.Field<float>(Game.Jim, "_jimStartPosition");
-            Assert.Equal(30f, sign.transform.position.x + Mathf.Abs(start), 0.01f);
+            Assert.Equal(20f, sign.transform.position.x + Mathf.Abs(start), 0.01f);
 
             Assert.True(game.Until(() => Game.Save.CurrentLevel == 2, 8f));
             Assert.Equal("2", game.Text("ExperienceLevel"));
