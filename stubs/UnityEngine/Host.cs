@@ -400,14 +400,14 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour Owner;
-        private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
+        private readonly IEnumerator _routine;
         private object _wait;
         internal bool Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Owner = owner;
-            _stack.Push(routine);
+            _routine = routine;
         }
 
         internal bool Ready(bool endOfFrame)
@@ -417,39 +417,26 @@ namespace UnityEngine
                 case WaitForEndOfFrame _: return endOfFrame;
                 case WaitForSeconds w: return !endOfFrame && Time.TimeValue >= w.Until;
                 case WaitForSecondsRealtime w: return !endOfFrame && Host.Realtime >= w.Until;
-                case Coroutine c: return !endOfFrame && c.Done;
                 default: return !endOfFrame;
             }
         }
 
+        /// <summary>Runs to the next yield; an exception is logged and ends the coroutine.</summary>
         internal void Advance()
         {
-            while (_stack.Count > 0 && !Done)
+            try
             {
-                bool more;
-                try { more = _stack.Peek().MoveNext(); }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    break;
-                }
-                if (!more)
-                {
-                    _stack.Pop();
-                    continue;
-                }
-                object current = _stack.Peek().Current;
-                if (current is IEnumerator nested)
-                {
-                    _stack.Push(nested);
-                    continue;
-                }
-                if (current is WaitForSeconds w) w.Until = Time.TimeValue + w.Seconds;
-                if (current is WaitForSecondsRealtime r) r.Until = Host.Realtime + r.Seconds;
-                _wait = current;
-                return;
+                Done = Done || !_routine.MoveNext();
             }
-            Done = true;
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                Done = true;
+            }
+            if (Done) return;
+            _wait = _routine.Current;
+            if (_wait is WaitForSeconds w) w.Until = Time.TimeValue + w.Seconds;
+            if (_wait is WaitForSecondsRealtime r) r.Until = Host.Realtime + r.Seconds;
         }
     }
 

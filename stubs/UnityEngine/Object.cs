@@ -82,7 +82,6 @@ namespace UnityEngine
             foreach (Type type in components) AddComponent(type);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
 
         public bool activeInHierarchy
