@@ -36,6 +36,25 @@ namespace Tests
             if (start && toHome) Play("wait 3");
         }
 
+        /// <summary>Starts with the save as the edit leaves it, up to the home scene.</summary>
+        public static Game WithSave(Action<PlayerStatisticData> edit)
+        {
+            var game = new Game(toHome: false);
+            edit(Save);
+            PlayerStatistic.Instance.Save();
+            return game.Play("wait 3");
+        }
+
+        /// <summary>From a save with the mission opened and the cartoon seen, into its run.</summary>
+        public static Game OpenMission(int mission)
+        {
+            return WithSave(save =>
+            {
+                save.GetMissionStatisticByIndex(mission).IsOpened = true;
+                save.NeedShowCartoon = false;
+            }).StartMission(mission);
+        }
+
         public Game Play(params string[] commands)
         {
             foreach (string command in commands) Program.Run(command);

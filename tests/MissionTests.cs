@@ -185,7 +185,7 @@ namespace Tests
             Assert.Equal("0", game.Text("ReviveTriesLeft"));
             game.Play("click LoseRevive");
             Assert.Null(game.Text("ReviveTriesLeft"));
-            Assert.Equal(3, Game.Field<int>(MissionController.Instance, "timesContinue") + 3);
+            Assert.Equal(0, Game.Field<int>(MissionController.Instance, "timesContinue"));
         }
 
         [Fact]
@@ -234,11 +234,11 @@ namespace Tests
         [Fact]
         public void ALowerScoreKeepsTheBestAndTheWinButtonsReplayOrGoOn()
         {
-            var game = new Game(toHome: false);
-            Game.Save.Mission1.Score = 99999;
-            Game.Save.NeedShowCartoon = false;
-            PlayerStatistic.Instance.Save();
-            game.Play("wait 3").StartMission().WithoutRandomSpawns();
+            var game = Game.WithSave(save =>
+            {
+                save.Mission1.Score = 99999;
+                save.NeedShowCartoon = false;
+            }).StartMission().WithoutRandomSpawns();
             RunToTheFinish(game);
             Assert.Equal(99999, Game.Save.Mission1.Score);
             game.Play("click WinReplay");
@@ -252,11 +252,7 @@ namespace Tests
         [Fact]
         public void DyingInMissionTwentyFourEndsAsAWinWhoseThirdButtonRevives()
         {
-            var game = new Game(toHome: false);
-            Game.Save.Mission24.IsOpened = true;
-            Game.Save.NeedShowCartoon = false;
-            PlayerStatistic.Instance.Save();
-            game.Play("wait 3").StartMission(24).Play("wait 2");
+            var game = Game.OpenMission(24).Play("wait 2");
             Assert.Equal("NightLevelScene6", game.Scene);
             Kill();
             game.Play("wait 0.1");

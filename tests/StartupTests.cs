@@ -53,12 +53,12 @@ namespace Tests
         [Fact]
         public void HomeShowsOpenedPanelsWithScoreAndLocksTheRest()
         {
-            var game = new Game(toHome: false);
-            Game.Save.Mission2.IsOpened = true;
-            Game.Save.Mission2.Score = 120;
-            Game.Save.CoinsAmount = 7;
-            PlayerStatistic.Instance.Save();
-            game.Play("wait 3");
+            var game = Game.WithSave(save =>
+            {
+                save.Mission2.IsOpened = true;
+                save.Mission2.Score = 120;
+                save.CoinsAmount = 7;
+            });
             Assert.Equal(24, UnityEngine.Object.FindObjectsOfType<MissionPanel>().Length);
             string screen = game.Screen;
             Assert.Contains("[button PlayMission1]", screen);
@@ -73,11 +73,11 @@ namespace Tests
         [Fact]
         public void ASaveWithMissionOneLockedIsResetToDefaults()
         {
-            var game = new Game(toHome: false);
-            Game.Save.Mission1.IsOpened = false;
-            Game.Save.CoinsAmount = 500;
-            PlayerStatistic.Instance.Save();
-            game.Play("wait 3");
+            var game = Game.WithSave(save =>
+            {
+                save.Mission1.IsOpened = false;
+                save.CoinsAmount = 500;
+            });
             Assert.True(Game.Save.Mission1.IsOpened);
             Assert.Equal(0, Game.Save.CoinsAmount);
             Assert.Contains("[button PlayMission1]", game.Screen);
@@ -107,10 +107,7 @@ namespace Tests
         [Fact]
         public void AMutedSaveStartsHomeMuted()
         {
-            var game = new Game(toHome: false);
-            Game.Save.Music = false;
-            PlayerStatistic.Instance.Save();
-            game.Play("wait 3");
+            var game = Game.WithSave(save => save.Music = false);
             Assert.Contains("SoundButton <sound_off>", game.Screen);
             Assert.DoesNotContain(Game.Field<System.Collections.Generic.Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources").Values, s => s.isPlaying);
         }

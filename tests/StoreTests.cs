@@ -7,13 +7,7 @@ namespace Tests
 {
     public class StoreTests
     {
-        private static Game HomeWithCoins(decimal coins)
-        {
-            var game = new Game(toHome: false);
-            Game.Save.CoinsAmount = coins;
-            PlayerStatistic.Instance.Save();
-            return game.Play("wait 3");
-        }
+        private static Game HomeWithCoins(decimal coins) => Game.WithSave(save => save.CoinsAmount = coins);
 
         [Fact]
         public void StoreOpensOnItsTabsWithTheItemsOfTheSettings()

@@ -18,15 +18,6 @@ namespace Tests
                 .Where(c => !activeOnly || c.gameObject.activeSelf).Select(c => c.gameObject.name).ToArray();
         }
 
-        private static Game OpenMission(int mission)
-        {
-            var game = new Game(toHome: false);
-            Game.Save.GetMissionStatisticByIndex(mission).IsOpened = true;
-            Game.Save.NeedShowCartoon = false;
-            PlayerStatistic.Instance.Save();
-            return game.Play("wait 3").StartMission(mission);
-        }
-
         [Fact]
         public void TheLevelChangerSwitchesEveryPhaseObjectsSprite()
         {
@@ -43,7 +34,7 @@ namespace Tests
         [Fact]
         public void TheHomeCameraLogoAndMusicFollowThePhase()
         {
-            var game = OpenMission(7);
+            var game = Game.OpenMission(7);
             Assert.Equal("DayLevelScene", game.Scene);
             Assert.Contains("LogoDay <logo_day>", game.Screen);
             Assert.Equal("sky_day", Game.Object("Sky").GetComponent<SpriteRenderer>().sprite.name);
@@ -60,7 +51,7 @@ namespace Tests
             var game = new Game().StartMission().WithoutRandomSpawns();
             Assert.Equal(new[] { "PartStart", "PartCoins(Clone)" }, Children("LevelEnvironmentParts"));
             Assert.Equal(new[] { "PartStart" }, Children("LevelEnvironmentParts", true));
-            Assert.Equal(10f, Game.Object("PartCoins(Clone)")?.transform.position.x ?? Game.Find<LevelEnvironmentParts>().transform.GetChild(1).position.x);
+            Assert.Equal(10f, Game.Object("LevelEnvironmentParts").transform.GetChild(1).position.x);
             Assert.True(game.Until(() => JimX > 12f));
             Assert.Equal(new[] { "PartStart", "PartCoins(Clone)", "PartHazards(Clone)" }, Children("LevelEnvironmentParts"));
             Assert.Equal(26f, Game.Object("LevelEnvironmentParts").transform.GetChild(2).position.x);
@@ -71,7 +62,7 @@ namespace Tests
         [Fact]
         public void MissionTwentyFourBuildsRandomPhasePartsWithTransitionsAndGetsHarder()
         {
-            var game = OpenMission(24);
+            var game = Game.OpenMission(24);
             Game.Jim.Controller.CreatureObject.Immortal = true;
             var dynamic = Game.Find<LevelEnvironmentPartsDynamic>();
             Assert.StartsWith("NightPart", Children("LevelEnvironmentParts")[1]);

@@ -46,11 +46,7 @@ namespace UnityEngine
         {
             if (Prefabs.TryGetValue(path, out GameObject prefab)) return prefab;
             if (!PrefabBuilders.TryGetValue(path, out Func<GameObject> build)) return null;
-            BuildingAssets++;
-            try { prefab = build(); }
-            finally { BuildingAssets--; }
-            Prefabs[path] = prefab;
-            return prefab;
+            return Prefabs[path] = AsAsset(build);
         }
 
         /// <summary>Builds objects as assets (for prefab parts a builder makes on the side).</summary>
