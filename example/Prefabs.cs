@@ -179,6 +179,7 @@ namespace Example
         {
             GameObject root = Go("JimTransform~" + look, layer: Layers.JimBox);
             Transform t = root.transform;
+            root.Add<SpriteRenderer>("_sprite", Sprite("jim_" + look.ToLowerInvariant()));
             var animator = root.Add<Animator>();
             animator.BindEvent("revive", "OnWasRevivedAnimHandler");
             root.Add<JimTransformCollider>("Collider2D", Box(root, 0.8f, 1.6f, 0f, 0.8f, false));

@@ -74,7 +74,8 @@ namespace Tests
             Assert.Contains("[button Unequip]", game.Screen);
 
             game.Play("click StoreClose").StartMission();
-            Assert.Equal("JimTransform~Skate", Game.Jim.Controller.gameObject.name);
+            game.NoErrors();
+            Assert.Contains("JimTransform~Skate <jim_skate>", game.Screen);
             Assert.Equal(Jim.Transfroms.Skate, Game.Jim.Controller.GetCurrentTransform());
         }
 

@@ -231,9 +231,15 @@ namespace UnityEngine
             if (!Object.Alive(obj)) return;
             if (obj is GameObject go)
             {
-                foreach (Transform t in Subtree(go.transform).Reverse().ToArray())
+                // As Unity: every OnDisable (child first), then every OnDestroy (parent first) with the
+                // hierarchy still reachable, and only then are the objects gone.
+                Transform[] tree = Subtree(go.transform).ToArray();
+                Component[] parts = tree.SelectMany(t => t.gameObject.Components).ToArray();
+                foreach (Component c in Enumerable.Reverse(parts)) Disable(c);
+                foreach (Component c in parts) if (c is MonoBehaviour b && b.Awoken && !b.Destroyed) Messages.Call(b, "OnDestroy");
+                foreach (Component c in parts) c.Destroyed = true;
+                foreach (Transform t in tree)
                 {
-                    foreach (Component c in t.gameObject.Components.ToArray()) DestroyComponent(c);
                     t.gameObject.Destroyed = true;
                     SceneObjects.Remove(t.gameObject);
                 }
@@ -253,16 +259,18 @@ namespace UnityEngine
         private static void DestroyComponent(Component c)
         {
             if (c.Destroyed) return;
-            if (c is MonoBehaviour b)
-            {
-                if (b.EnabledCalled)
-                {
-                    b.EnabledCalled = false;
-                    Messages.Call(b, "OnDisable");
-                }
-                if (b.Awoken) Messages.Call(b, "OnDestroy");
-            }
+            Disable(c);
+            if (c is MonoBehaviour b && b.Awoken) Messages.Call(b, "OnDestroy");
             c.Destroyed = true;
+        }
+
+        private static void Disable(Component c)
+        {
+            if (c is MonoBehaviour b && b.EnabledCalled && !b.Destroyed)
+            {
+                b.EnabledCalled = false;
+                Messages.Call(b, "OnDisable");
+            }
         }
 
         private static void ProcessDestroyQueue()
@@ -354,7 +362,9 @@ namespace UnityEngine
                         case TMPro.TextMeshProUGUI t: lines.Add(go.name + ": " + t.text); break;
                         case UI.Button b: lines.Add("[button " + go.name + (b.interactable ? "]" : " (disabled)]")); break;
                         case UI.Image i when i.enabled && (i.overrideSprite ?? i.sprite) != null && (i.overrideSprite ?? i.sprite).name != "button":
-                            lines.Add(go.name + " <" + (i.overrideSprite ?? i.sprite).name + ">"); break;
+                            lines.Add(go.name + " <" + (i.overrideSprite ?? i.sprite).name + ">" + (i.type == UI.Image.Type.Filled ? " " + (int)System.Math.Round(i.fillAmount * 100) + "%" : "")); break;
+                        case SpriteRenderer r when r.sprite != null: lines.Add(go.name + " <" + r.sprite.name + ">"); break;
+                        case AudioSource a when a.enabled && a.isPlaying && a.clip != null: lines.Add("sound " + a.clip.name); break;
                     }
                 }
             }
