@@ -173,11 +173,7 @@ namespace UnityEngine
                 c.Awoken = true;
                 if (!(c is MonoBehaviour b)) continue;
                 Messages.Call(b, "Awake");
-                if (b.enabled && !b.Destroyed && b.gameObject.activeInHierarchy && !b.EnabledCalled)
-                {
-                    b.EnabledCalled = true;
-                    Messages.Call(b, "OnEnable");
-                }
+                if (b.enabled && !b.Destroyed && b.gameObject.activeInHierarchy) b.CallEnabled(true);
             }
         }
 
@@ -198,20 +194,8 @@ namespace UnityEngine
                 if (was == now) continue;
                 foreach (Component c in go.Components.ToArray())
                 {
-                    if (now)
-                    {
-                        if (!c.Awoken) woken.Add(c);
-                        else if (c is MonoBehaviour b && b.enabled && !b.EnabledCalled)
-                        {
-                            b.EnabledCalled = true;
-                            Messages.Call(b, "OnEnable");
-                        }
-                    }
-                    else if (c is MonoBehaviour b && b.EnabledCalled)
-                    {
-                        b.EnabledCalled = false;
-                        Messages.Call(b, "OnDisable");
-                    }
+                    if (now && !c.Awoken) woken.Add(c);
+                    else if (c is Behaviour b && (b.enabled || !now)) b.CallEnabled(now);
                 }
             }
             Wake(woken);
@@ -231,13 +215,8 @@ namespace UnityEngine
             if (!Object.Alive(obj)) return;
             if (obj is GameObject go)
             {
-                // As Unity: every OnDisable (child first), then every OnDestroy (parent first) with the
-                // hierarchy still reachable, and only then are the objects gone.
                 Transform[] tree = Subtree(go.transform).ToArray();
-                Component[] parts = tree.SelectMany(t => t.gameObject.Components).ToArray();
-                foreach (Component c in Enumerable.Reverse(parts)) Disable(c);
-                foreach (Component c in parts) if (c is MonoBehaviour b && b.Awoken && !b.Destroyed) Messages.Call(b, "OnDestroy");
-                foreach (Component c in parts) c.Destroyed = true;
+                DestroyComponents(tree.SelectMany(t => t.gameObject.Components).ToArray());
                 foreach (Transform t in tree)
                 {
                     t.gameObject.Destroyed = true;
@@ -247,7 +226,7 @@ namespace UnityEngine
             }
             else if (obj is Component component)
             {
-                DestroyComponent(component);
+                DestroyComponents(new[] { component });
                 component.gameObject.Components.Remove(component);
             }
             else
@@ -256,21 +235,13 @@ namespace UnityEngine
             }
         }
 
-        private static void DestroyComponent(Component c)
+        /// <summary>As Unity: every OnDisable (child first), then every OnDestroy (parent first) with the
+        /// hierarchy still reachable, and only then are the components gone.</summary>
+        private static void DestroyComponents(Component[] parts)
         {
-            if (c.Destroyed) return;
-            Disable(c);
-            if (c is MonoBehaviour b && b.Awoken) Messages.Call(b, "OnDestroy");
-            c.Destroyed = true;
-        }
-
-        private static void Disable(Component c)
-        {
-            if (c is MonoBehaviour b && b.EnabledCalled && !b.Destroyed)
-            {
-                b.EnabledCalled = false;
-                Messages.Call(b, "OnDisable");
-            }
+            foreach (Component c in Enumerable.Reverse(parts)) if (c is Behaviour b && !b.Destroyed) b.CallEnabled(false);
+            foreach (Component c in parts) if (c is MonoBehaviour b && b.Awoken && !b.Destroyed) Messages.Call(b, "OnDestroy");
+            foreach (Component c in parts) c.Destroyed = true;
         }
 
         private static void ProcessDestroyQueue()

@@ -203,18 +203,16 @@ namespace UnityEngine
             {
                 if (_enabled == value) return;
                 _enabled = value;
-                if (!Awoken || !gameObject.activeInHierarchy || !(this is MonoBehaviour b)) return;
-                if (value && !EnabledCalled)
-                {
-                    EnabledCalled = true;
-                    Messages.Call(b, "OnEnable");
-                }
-                else if (!value && EnabledCalled)
-                {
-                    EnabledCalled = false;
-                    Messages.Call(b, "OnDisable");
-                }
+                if (Awoken && gameObject.activeInHierarchy) CallEnabled(value);
             }
+        }
+
+        /// <summary>Sends OnEnable or OnDisable to a MonoBehaviour whose enabled state changes.</summary>
+        internal void CallEnabled(bool value)
+        {
+            if (EnabledCalled == value || !(this is MonoBehaviour b)) return;
+            EnabledCalled = value;
+            Messages.Call(b, value ? "OnEnable" : "OnDisable");
         }
     }
 
