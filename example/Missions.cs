@@ -79,7 +79,7 @@ namespace Example
             Go("RandomPlacerSkills").Add<RandomPlacerSkills>("_minTimeDelayInSec", 6, "_maxTimeDelayInSec", 10,
                 "_prefabObject", new[] { Parts.SkillPlacer });
             Go("RandomPlacerEnemiesFugitives").Add<RandomPlacerEnemiesFugitives>("_minTimeDelayInSec", 8, "_maxTimeDelayInSec", 12,
-                "_prefabObject", phase == Levels.NIGHT ? new GameObject[0] : new[] { Parts.FugitivePlacer, Parts.FugitivePlacer, Parts.FugitivePlacer });
+                "_prefabObject", new[] { Parts.FugitivePlacer, Parts.FugitivePlacer, Parts.FugitivePlacer });
             Transform decorations = Go("Decorations").transform;
             for (int i = 0; i < 8; i++)
             {
@@ -105,9 +105,9 @@ namespace Example
             {
                 LevelVariable<LevelVariableObject>(Go(name, root.transform), name.ToLower(), phase);
             }
-            GameObject smoke = Go("Smoke");
+            GameObject smoke = Go("Smoke", root.transform);
+            smoke.Add<LevelVariableSmokeController>("Animator", smoke.Add<Animator>(), "_startLevel", phase);
             LevelVariable<LevelVariableObject>(smoke, "smoke", phase);
-            smoke.Add<LevelVariableSmokeController>("Animator", smoke.GetComponent<Animator>(), "_startLevel", phase);
         }
 
         private static void LevelVariable<T>(GameObject go, string art, Levels phase) where T : LevelVariableObject

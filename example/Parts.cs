@@ -24,13 +24,17 @@ namespace Example
         {
             foreach (string phase in new[] { "Snow", "Day", "Evening", "Night" })
             {
-                for (int i = 1; i <= 2; i++)
+                // Difficulty 0 holds parts 1 and 2; difficulty 1 holds the harder parts 3 and 4,
+                // with a second enemy.
+                for (int i = 1; i <= 4; i++)
                 {
                     string name = phase + "Part" + i;
-                    Host.RegisterPrefab("EnvironmentParts/" + phase + "/0/" + name, () => Part(name, Width, t =>
+                    bool hard = i > 2;
+                    Host.RegisterPrefab("EnvironmentParts/" + phase + "/" + (hard ? 1 : 0) + "/" + name, () => Part(name, Width, t =>
                     {
                         Placer<CoinPlacer>(t, "CoinPlacer", Coin, 5f, 0.8f);
                         Placer(t, "EnemyPlacer", Enemy, 11f, 0.8f);
+                        if (hard) Placer(t, "EnemyPlacer", Enemy, 14f, 0.8f);
                     }));
                 }
             }

@@ -76,8 +76,8 @@ public class AdsVideoController : MonoBehaviour
                 // Cleared before the callback so that a later hide event cannot pay twice.
                 HideAdFlag = false;
                 _callback();
-                AudioEffectsController.Instance.OnMusic();
             }
+            AudioEffectsController.Instance.OnMusic();
             // The next rewarded ad is loaded after every close, rewarded or not.
             AppLovin.LoadRewardedInterstitial();
         }

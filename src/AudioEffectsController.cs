@@ -77,6 +77,8 @@ public class AudioEffectsController : MonoBehaviour
 
     private int _birdNumbers;
     private bool _muteAudio;
+    private List<AudioSource> _sourcesStoppedByMute = new List<AudioSource>();
+    private Coroutine _enemiesFugitivesEnd;
 
     private void Awake()
     {
@@ -374,10 +376,10 @@ public class AudioEffectsController : MonoBehaviour
     /// </summary>
     public void PlayBirdFlyEffect()
     {
+        _birdNumbers++;
         if(_muteAudio)
             return;
 
-        _birdNumbers++;
         if (_birdNumbers == 1)
         {
             var source = GetSource(_audioClipBirdFly);
@@ -387,19 +389,18 @@ public class AudioEffectsController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Counts birds while muted too; the last bird also keeps an unmute from restarting the loop.
+    /// </summary>
     public void StopBirdFlyEffect()
     {
-        // Returning here while muted skips the decrement, so the count can drift from the real
-        // number of birds.
-        if (_muteAudio)
-            return;
-
         _birdNumbers--;
         if (_birdNumbers == 0)
         {
             var source = GetSource(_audioClipBirdFly);
             source.loop = true;
             source.Stop();
+            _sourcesStoppedByMute.Remove(source);
         }
     }
 
@@ -521,7 +522,9 @@ public class AudioEffectsController : MonoBehaviour
             _audioClipEnemiesFugitives = _audioClipHelicopterleLoop;
         }
 
-        
+        // A fade-out still running would stop the restarted loop.
+        if (_enemiesFugitivesEnd != null)
+            StopCoroutine(_enemiesFugitivesEnd);
         StartCoroutine(EnemiesFugitivesStar(_audioClipEnemiesFugitives));
     }
 
@@ -531,7 +534,7 @@ public class AudioEffectsController : MonoBehaviour
             return;
 
         if (_audioClipEnemiesFugitives != null)
-            StartCoroutine(EnemiesFugitivesEnd(_audioClipEnemiesFugitives));
+            _enemiesFugitivesEnd = StartCoroutine(EnemiesFugitivesEnd(_audioClipEnemiesFugitives));
     }
 
     /// <summary>
@@ -581,8 +584,8 @@ public class AudioEffectsController : MonoBehaviour
     }
 
     /// <summary>
-    /// Muting stops every claimed source; unmuting restarts only looping ones, since one-shot
-    /// effects should not replay.
+    /// Muting stops every playing source; unmuting restarts only the looping ones among them, since
+    /// one-shot effects should not replay.
     /// </summary>
     public void SetMute(bool value)
     {
@@ -592,11 +595,14 @@ public class AudioEffectsController : MonoBehaviour
             if (_muteAudio)
             {
                 if (source.isPlaying)
+                {
                     source.Stop();
+                    _sourcesStoppedByMute.Add(source);
+                }
             }
             else
             {
-                if (source.loop)
+                if (_sourcesStoppedByMute.Remove(source) && source.loop)
                     source.Play();
             }
         }

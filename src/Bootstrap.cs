@@ -22,23 +22,24 @@ public class Bootstrap : MonoBehaviour
     {
         StartCoroutine(ChangingLoadingIndicator());
 
-        // The bar creeps toward a target that each load callback raises: 10, then 50, 75 and 100.
+        // The bar creeps toward a target that each load callback raises by its share: 10, then 50,
+        // 75 and 100.
         _nextLoadingValue = 10f;
         PlayerStatistic.Instance.Load(() =>
         {
-            _nextLoadingValue = 50f;
+            _nextLoadingValue += 40f;
         });
 
-        // The three loads start together, so if a later callback fires first an earlier one can
-        // lower the target again.
+        // The three loads start together; adding shares lets the callbacks come in any order and
+        // still reach 100 only when all three are done.
         GameSettings.Load(() =>
         {
-            _nextLoadingValue = 75f;
+            _nextLoadingValue += 25f;
         });
 
         StoreSettings.Load(() =>
         {
-            _nextLoadingValue = 100f;
+            _nextLoadingValue += 25f;
         });
     }
 
@@ -58,8 +59,8 @@ public class Bootstrap : MonoBehaviour
             yield return new WaitForSeconds(0.005f);
         }
 
-        // The home scene loads only after the bar reaches MaxValue, which needs the store callback
-        // to have set the target to 100.
+        // The home scene loads only after the bar reaches MaxValue, which needs all three load
+        // callbacks to have raised the target to 100.
         SceneManager.LoadScene(ScenesMap.HOME);
     }
 }

@@ -50,10 +50,16 @@ public class CommonUI : MonoBehaviour
 
     /// <summary>
     /// Hides the blur, then walks windows from top down; each visible blurring window moves the
-    /// blur to its index, so the last match, the lowest such window, sets the final position.
+    /// blur to its index, so the last match, the lowest such window, sets the final position. With
+    /// no blur made yet, no blurring window was shown, so there is nothing to place.
     /// </summary>
     private void ShowPanelBlurFor(ref GameObject panelBlur, ref ModalWindowsManager manager)
     {
+        if (panelBlur == null)
+        {
+            return;
+        }
+
         panelBlur.SetActive(false);
 
         for (int i = manager.ModalWindows.Count - 1; i >= 0; i--)

@@ -212,8 +212,8 @@ public class CreatureObject : SpeedObject
     }
 
     /// <summary>
-    /// Health is clamped to the range 0 to max. Reaching 0 raises damage then death; an equal value
-    /// raises no event.
+    /// Health is clamped to the range 0 to max. Reaching 0 raises damage then death; an equal value,
+    /// healing at full health included, raises no event.
     /// </summary>
     protected virtual void SetHealth(float newHealthValue, bool disableReceiveDamageHandler = false)
     {
@@ -231,14 +231,14 @@ public class CreatureObject : SpeedObject
                 OnDiedHandler();
             }
         }
-        else if (newHealthValue > _maxHealth)
+        else if (newHealthValue > _maxHealth && prevHealthValue < _maxHealth)
         {
             _health = _maxHealth;
             OnChangeHealthHandler(_health, prevHealthValue);
 
             OnHealthIncreaseHandler();
         }
-        else if (newHealthValue > prevHealthValue)
+        else if (newHealthValue > prevHealthValue && newHealthValue <= _maxHealth)
         {
             _health = newHealthValue;
             OnChangeHealthHandler(_health, prevHealthValue);

@@ -93,14 +93,13 @@ public class GamePlayMenuSubFormUIController : ModalWindowUIController
     }
 
     /// <summary>
-    /// The value is set while the old maximum is still in place, so it is clamped against the
-    /// previous level's maximum; the text then shows the new maximum but the bar keeps the old
-    /// ratio.
+    /// The level's maximum is set first, so the value is clamped against it and the bar and text
+    /// show the level's own ratio.
     /// </summary>
     public void SetExperienceIndictorValue(int currentLevel, int currentLevelValues)
     {
-        _experienceIndicator.SetValue(currentLevelValues);
         _experienceIndicator.SetMaxVAlue(PlayerExperience.GetMaxValueForNextLevel(currentLevel));
+        _experienceIndicator.SetValue(currentLevelValues);
         _experienceIndicator.SetIndicatorText(currentLevel);
     }
 

@@ -29,8 +29,8 @@ public class HomeSceneController : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs twice when CheckLoadFirstLevels resets data, and SetButtonAction adds listeners rather
-    /// than replacing them, so each play button then carries two listeners.
+    /// Runs twice when CheckLoadFirstLevels resets data; SetButtonAction replaces the play
+    /// buttons' actions and the wallet handler is removed before it is added, so neither doubles.
     /// </summary>
     private void Init()
     {
@@ -259,6 +259,7 @@ public class HomeSceneController : MonoBehaviour
 
         // Unsubscribed in OnDestroy; without that the singleton wallet would keep calling into a
         // destroyed scene object.
+        Wallet.Instance.OnUpdate -= UpdateCoinsAmount;
         Wallet.Instance.OnUpdate += UpdateCoinsAmount;
         // Sets the current balance once, since OnUpdate only reports later changes.
         _coinsAmount.text = Wallet.Instance.Amount.ToString();

@@ -45,7 +45,7 @@ public class Jim : MonoBehaviour
         if (!PauseController.Instance.IsPause) {
             // Distance stops updating while paused. Example: start at -5 and now at 3 gives 3 + 5
             // = 8.
-            DistanceTraveled = transform.position.x + Mathf.Abs(_jimStartPosition);
+            DistanceTraveled = transform.position.x - _jimStartPosition;
         }
     }
 

@@ -5,10 +5,18 @@ public class LeaderboardManager : MonoBehaviour {
 
     /// <summary>
     /// Subscribes before connecting so the result gets logged. Every call adds another handler, so
-    /// results are logged once per call.
+    /// results are logged once per call. A given callback hears the next result once.
     /// </summary>
     public static void AuthenticateToGameCenter(System.Action<bool> callback = null) {
         GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
+        if (callback != null) {
+            System.Action<GooglePlayConnectionResult> onResult = null;
+            onResult = result => {
+                GooglePlayConnection.ActionConnectionResultReceived -= onResult;
+                callback(result.IsSuccess);
+            };
+            GooglePlayConnection.ActionConnectionResultReceived += onResult;
+        }
         SA.Common.Pattern.Singleton<GooglePlayConnection>.Instance.Connect();
     }
 

@@ -39,7 +39,8 @@ public sealed class LevelEnvironmentPartsDynamic : LevelEnvironmentParts
 
     private void Awake()
     {
-        // Awake runs before Init sets the difficulty, so these loads always use folder 0.
+        // Loads the current difficulty's folders: folder 0 here, before Init, and the next folder
+        // again at each step of ChangingDegreeDifficulty.
         snowPart = Resources.LoadAll<GameObject>("EnvironmentParts/Snow/" + _degreeDifficulty).ToList();
         nightPart = Resources.LoadAll<GameObject>("EnvironmentParts/Night/" + _degreeDifficulty).ToList();
         eveningPart = Resources.LoadAll<GameObject>("EnvironmentParts/Evening/" + _degreeDifficulty).ToList();
@@ -203,7 +204,9 @@ public sealed class LevelEnvironmentPartsDynamic : LevelEnvironmentParts
             yield break;
         }
 
-        // Repoints the pool at the current phase without touching the used indices.
+        // Reloads the pieces from the new difficulty's folders and repoints the pool at the current
+        // phase without touching the used indices.
+        Awake();
         LoadPartsPrefabs();
 
         WaitNextDegreeDifficulty();

@@ -62,8 +62,9 @@ public class LevelVariableObject : MonoBehaviour
     {
         ChangeStartLevel(_startLevel);
 
-        // Also runs in the editor via the controller; the animator is driven only in play mode.
-        if (Application.isPlaying == false)
+        // Also runs in the editor via the controller; the animator is driven only in play mode,
+        // and only where one is assigned.
+        if (Application.isPlaying == false || Animator == null)
         {
             return;
         }
@@ -84,6 +85,10 @@ public class LevelVariableObject : MonoBehaviour
         // of their serialized start.
         _startLevel = LevelVariableObjectsController.Instance.CurrentLevel;
         ChangeStartLevel(_startLevel);
+        if (Animator == null)
+        {
+            return;
+        }
 
         Animator.SetInteger("startLevel", (int)_startLevel);
         Animator.SetTrigger("changingLevel");

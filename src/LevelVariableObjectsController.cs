@@ -32,7 +32,8 @@ public class LevelVariableObjectsController : LevelVariableObject
         CurrentLevel = GetNextLevel(CurrentLevel);
 
         // Includes this object itself, hence the skip below; children update their own sprites and
-        // animations.
+        // animations. A smoke controller is skipped too, as the object it forwards to is reached
+        // here already.
         LevelVariableObject[] variableObjects = GetComponentsInChildren<LevelVariableObject>();
         if (variableObjects == null)
         {
@@ -41,7 +42,7 @@ public class LevelVariableObjectsController : LevelVariableObject
 
         foreach (LevelVariableObject item in variableObjects)
         {
-            if (item.Equals(this))
+            if (item.Equals(this) || item is LevelVariableSmokeController)
             {
                 continue;
             }

@@ -10,8 +10,8 @@ public class LevelVariableSmokeController : LevelVariableObject
     protected void Awake()
     {
         CurrentLevel = _startLevel;
-        // GetComponent may return this very component, since it is itself a LevelVariableObject.
-        variableObject = GetComponent<LevelVariableObject>();
+        // Skips this very component, since it is itself a LevelVariableObject.
+        variableObject = System.Array.Find(GetComponents<LevelVariableObject>(), item => item != this);
     }
 
     public override void ChangeLevel()

@@ -292,21 +292,22 @@ public class MissionController : MonoBehaviour
 	{
 		AudioEffectsController.Instance.PlayCompleteMissionWinEffect();
 		StopMission ();
-	    // StopMission has already saved by this point. The score copy and unlock below reach
-	    // storage only through a later Save call.
+	    // StopMission has already saved by this point, so the best score, score copy and unlock
+	    // below are saved again at the end.
 	    ShowGameWinPopup();
-        // This reads the entry for the next mission index. The result is null when there is no
-        // next mission, and both blocks then do nothing.
-        MissionStatisticInfo current_mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(this._missionIndex + 1);
+        MissionStatisticInfo current_mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(this._missionIndex);
         if (current_mission != null && current_mission.dynamicScore > current_mission.Score)
         {
             current_mission.Score = current_mission.dynamicScore;
         }
+        // This reads the entry for the next mission index. The result is null when there is no
+        // next mission, and the block then does nothing.
         MissionStatisticInfo missionInfo = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(this._missionIndex + 1);
         if (missionInfo != null)
         {
             missionInfo.IsOpened = true;
         }
+        PlayerStatistic.Instance.Save();
 	}
 
     /// <summary>

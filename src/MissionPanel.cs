@@ -74,10 +74,11 @@ public class MissionPanel : MissionObject
     }
 
     /// <summary>
-    /// Adds a listener and never clears old ones, so each call stacks another action.
+    /// Replaces the action set before, so a panel set up again still runs one action per click.
     /// </summary>
     public void SetButtonAction(UnityEngine.Events.UnityAction action)
     {
+        _playButton.onClick.RemoveAllListeners();
         _playButton.onClick.AddListener(action);
     }
 }

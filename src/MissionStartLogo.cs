@@ -14,7 +14,7 @@ public class MissionStartLogo : MonoBehaviour
 
     /// <summary>
     /// Missions 1 to 6 show snow, 7 to 12 day, 13 to 18 evening, 19 to 24 night; anything above 24
-    /// shows nothing, and onSuccess is never invoked.
+    /// shows nothing. onSuccess, if given, is invoked once the logo is shown.
     /// </summary>
     public void BeginShowingStartLogo(int missionIndex, Action onSuccess)
     {
@@ -34,6 +34,11 @@ public class MissionStartLogo : MonoBehaviour
         else if( missionIndex <= 24)
         {
             _logoLevelNight.SetActive(true);
+        }
+
+        if (onSuccess != null)
+        {
+            onSuccess();
         }
     }
 }

@@ -7,7 +7,8 @@ public class RandomPlacerEnemiesFugitives : RandomPlacerObjectCreator {
 
     /// <summary>
     /// Prefab picked by scene name: 0 for Snow, 1 Day, 2 Evening, checked in that order. A name
-    /// containing two of these uses the first.
+    /// containing two of these uses the first; a name with none, such as a night scene, places
+    /// nothing.
     /// </summary>
     protected override void CreatePlacer () {
         string currentScene = SceneManager.GetActiveScene().name;
@@ -23,6 +24,10 @@ public class RandomPlacerEnemiesFugitives : RandomPlacerObjectCreator {
         else if (currentScene.Contains("Evening") == true)
         {
             placerObject = Instantiate(_prefabObject[2]);
+        }
+        else
+        {
+            return;
         }
         placerObject.transform.parent = gameObject.transform;
         // Placed 15 units ahead of the player, keeping the prefab's own height.

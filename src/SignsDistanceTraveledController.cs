@@ -35,8 +35,8 @@ public class SignsDistanceTraveledController : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts as Jim.DistanceTraveled does (x plus the start's absolute x), so the sign for n metres
-    /// stands at x = n - |start|.
+    /// Counts as Jim.DistanceTraveled does (x less the start's x), so the sign for n metres stands
+    /// at x = start + n.
     /// </summary>
     private void Update()
     {
@@ -45,14 +45,14 @@ public class SignsDistanceTraveledController : MonoBehaviour
             return;
         }
 
-        float signPosition = _nextSignMeters - Mathf.Abs(_jimStartPosition);
+        float signPosition = _jimStartPosition + _nextSignMeters;
         while (signPosition <= _jim.position.x + _distanceAhead)
         {
             GameObject sign = ObjectsPool.Pop(_signPrefab, new Vector3(signPosition, _signHeight, 0f));
             sign.GetComponentInChildren<TextMeshProUGUI>().text = _nextSignMeters.ToString();
 
             _nextSignMeters += _metersBetweenSigns;
-            signPosition = _nextSignMeters - Mathf.Abs(_jimStartPosition);
+            signPosition = _jimStartPosition + _nextSignMeters;
         }
     }
 

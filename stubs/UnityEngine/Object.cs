@@ -120,6 +120,8 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>() => Components.Where(c => !c.Destroyed).OfType<T>().ToArray();
+
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -184,6 +186,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
@@ -225,6 +228,8 @@ namespace UnityEngine
             coroutine.Advance();
             return coroutine;
         }
+
+        public void StopCoroutine(Coroutine coroutine) => coroutine.Done = true;
 
         public void StopAllCoroutines()
         {
