@@ -34,17 +34,22 @@ namespace Tests
         [Fact]
         public void TheCartoonPlaysOnTheFirstRunOnlyThenTheLogoAndMovementStart()
         {
-            var game = new Game().Play("click PlayMission1");
+            var game = Game.WithSave(save => save.CurrentLevelValues = 40).Play("click PlayMission1");
             Assert.NotNull(Game.Field<LoadingPopup>(CommonUI.Instance, "_loadingManager"));
             Assert.Contains("Cartoon <cartoon>", game.Screen);
             Assert.True(Paused);
             Assert.False(Moving("Container_Jim"));
+            Assert.Equal("40 / 50", game.Text("ExperienceText"));
+            Assert.Equal(0.8f, Game.Object("ExperienceIndicator").GetComponentInChildren<UnityEngine.UI.Scrollbar>().value, 3);
 
             game.Play("click CartoonClose");
             Assert.False(Game.Save.NeedShowCartoon);
             Assert.Contains("LogoSnow <logo_snow>", game.Screen);
             Assert.False(Paused);
             Assert.True(Moving("Container_Jim"));
+            bool logoShown = false;
+            Game.Find<MissionStartLogo>().BeginShowingStartLogo(3, () => logoShown = true);
+            Assert.True(logoShown);
             var sources = Game.Field<Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources");
             Assert.True(sources["_audioClipSnowMusic"].isPlaying);
 
@@ -64,7 +69,7 @@ namespace Tests
             Assert.Equal("1", game.Text("ExperienceLevel"));
             var sign = UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().First(t => t.name == "SignText" && t.text == "20");
             float start = Game.Field<float>(Game.Jim, "_jimStartPosition");
-            Assert.Equal(20f, sign.transform.position.x + Mathf.Abs(start), 0.01f);
+            Assert.Equal(20f, sign.transform.position.x - start, 0.01f);
 
             Assert.True(game.Until(() => Game.Save.CurrentLevel == 2, 8f));
             Assert.Equal("2", game.Text("ExperienceLevel"));
@@ -211,6 +216,9 @@ namespace Tests
             Assert.Equal((int)(Game.Jim.DistanceTraveled * 10), score);
             Assert.Equal("1", game.Text("WinMission"));
             Assert.Equal(3, game.Screen.Split('\n').Count(l => l.EndsWith("<star_gold>")));
+            PlayerStatistic.Instance.Load();
+            Assert.Equal(score, Game.Save.Mission1.Score);
+            Assert.True(Game.Save.Mission2.IsOpened);
 
             game.Play("click WinHome");
             Assert.Equal(score.ToString(), game.Text("Score1"));
@@ -283,6 +291,14 @@ namespace Tests
             Assert.Null(game.Text("Countdown"));
             Assert.False(Paused);
             Assert.True(JimX > x);
+
+            game.Play("click PauseButton");
+            var sources = Game.Field<Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources");
+            AudioEffectsController.Instance.SetMute(true);
+            AudioEffectsController.Instance.SetMute(false);
+            Assert.True(sources["_audioClipSnowMusic"].isPlaying);
+            Assert.False(sources["_audioClipRun"].isPlaying);
+            game.Play("click PauseClose", "wait 3.1");
 
             game.Play("click PauseButton", "click PauseReplay");
             Assert.Equal("SnowLevelScene", game.Scene);

@@ -83,6 +83,12 @@ namespace Tests
             Assert.Contains("[button PlayMission1]", game.Screen);
             PlayerStatistic.Instance.Load();
             Assert.True(Game.Save.Mission1.IsOpened);
+
+            Assert.Single(Game.Field<System.Collections.Generic.List<UnityEngine.Events.UnityAction>>(Game.Object("PlayMission1").GetComponent<UnityEngine.UI.Button>().onClick, "_listeners"));
+            var homeCoins = Game.Object("CoinsAmount").GetComponent<TMPro.TextMeshProUGUI>();
+            game.StartMission();
+            Wallet.Instance.Update(5, amount => { }, () => { });
+            Assert.Equal("0", homeCoins.text);
         }
 
         [Fact]

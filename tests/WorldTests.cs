@@ -28,6 +28,7 @@ namespace Tests
             Assert.Equal(Levels.DAY, LevelVariableObjectsController.Instance.CurrentLevel);
             Assert.Equal("sky_day", sky.sprite.name);
             Assert.Equal("hills_day", Game.Object("Hills").GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal("smoke_day", Game.Object("Smoke").GetComponent<SpriteRenderer>().sprite.name);
             Assert.Contains("changingLevel", Game.Object("Sky").GetComponent<Animator>().Triggers);
         }
 
@@ -70,6 +71,7 @@ namespace Tests
             Assert.True(game.Until(() => Children("LevelEnvironmentParts").Any(n => n.StartsWith("SnowPart")), 10f));
             Assert.True(game.Until(() => LevelVariableObjectsController.Instance.CurrentLevel == Levels.SNOW, 10f));
             Assert.True(game.Until(() => Game.Field<int>(dynamic, "_degreeDifficulty") == 1, 20f));
+            Assert.True(game.Until(() => Children("LevelEnvironmentParts").Any(n => n.Contains("Part3") || n.Contains("Part4")), 20f));
         }
 
         [Fact]
@@ -97,6 +99,12 @@ namespace Tests
             Assert.InRange(Game.Object("RandomPlacerSkills").transform.GetChild(0).position.x - JimX, 14.5f, 15.1f);
             Assert.True(game.Until(() => Children("RandomPlacerEnemiesFugitives").Length > 0, 12f));
             Assert.True(game.Until(() => Object.FindObjectsOfType<CoinsObject>().Any(c => c.transform.position.y >= 1f && c.transform.parent == null), 7f));
+
+            game = Game.OpenMission(19);
+            Game.Jim.Controller.CreatureObject.Immortal = true;
+            game.Play("wait 13");
+            Assert.Empty(Children("RandomPlacerEnemiesFugitives"));
+            game.NoErrors();
         }
 
         [Fact]
@@ -139,6 +147,9 @@ namespace Tests
         {
             var game = new Game().Play("click GameCenterButton");
             Assert.True(game.LogHas("Cnnection failed with code: SIGN_IN_FAILED"));
+            bool? signedIn = null;
+            LeaderboardManager.AuthenticateToGameCenter(success => signedIn = success);
+            Assert.False(signedIn);
             LeaderboardManager.ReportScore(120, "best_distance");
             Assert.True(game.LogHas("score 120 for best_distance not sent"));
 
