@@ -63,7 +63,7 @@ namespace Tests
         [Fact]
         public void MissionTwentyFourBuildsRandomPhasePartsWithTransitionsAndGetsHarder()
         {
-            var game = Game.OpenMission(24);
+            var game = Game.OpenMission(24).WithoutRandomSpawns();
             Game.Jim.Controller.CreatureObject.Immortal = true;
             var dynamic = Game.Find<LevelEnvironmentPartsDynamic>();
             Assert.StartsWith("NightPart", Children("LevelEnvironmentParts")[1]);
