@@ -92,6 +92,10 @@ namespace Tests
 
         public static Jim Jim => Find<Jim>();
 
+        /// <summary>The scene's audio sources by clip name, as the audio controller claimed them.</summary>
+        public static System.Collections.Generic.Dictionary<string, AudioSource> Sources =>
+            Field<System.Collections.Generic.Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources");
+
         /// <summary>A field of the game's own objects, private or not.</summary>
         public static T Field<T>(object target, string name)
         {

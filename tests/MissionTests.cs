@@ -50,7 +50,7 @@ namespace Tests
             bool logoShown = false;
             Game.Find<MissionStartLogo>().BeginShowingStartLogo(3, () => logoShown = true);
             Assert.True(logoShown);
-            var sources = Game.Field<Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources");
+            var sources = Game.Sources;
             Assert.True(sources["_audioClipSnowMusic"].isPlaying);
 
             game.Play("click PauseButton", "click PauseReplay");
@@ -293,7 +293,7 @@ namespace Tests
             Assert.True(JimX > x);
 
             game.Play("click PauseButton");
-            var sources = Game.Field<Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources");
+            var sources = Game.Sources;
             AudioEffectsController.Instance.SetMute(true);
             AudioEffectsController.Instance.SetMute(false);
             Assert.True(sources["_audioClipSnowMusic"].isPlaying);

@@ -95,7 +95,7 @@ namespace Tests
         public void SoundToggleFlipsSavesMutesAndSwapsTheSprite()
         {
             var game = new Game();
-            var music = Game.Field<System.Collections.Generic.Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources")["_audioClipHomeSceneMusic"];
+            var music = Game.Sources["_audioClipHomeSceneMusic"];
             Assert.True(music.isPlaying);
             game.Play("click SoundButton");
             Assert.False(Game.Save.Music);
@@ -115,7 +115,7 @@ namespace Tests
         {
             var game = Game.WithSave(save => save.Music = false);
             Assert.Contains("SoundButton <sound_off>", game.Screen);
-            Assert.DoesNotContain(Game.Field<System.Collections.Generic.Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources").Values, s => s.isPlaying);
+            Assert.DoesNotContain(Game.Sources.Values, s => s.isPlaying);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Tests
             Assert.Equal("DayLevelScene", game.Scene);
             Assert.Contains("LogoDay <logo_day>", game.Screen);
             Assert.Equal("sky_day", Game.Object("Sky").GetComponent<SpriteRenderer>().sprite.name);
-            var sources = Game.Field<System.Collections.Generic.Dictionary<string, AudioSource>>(AudioEffectsController.Instance, "_sources");
+            var sources = Game.Sources;
             Assert.True(sources["_audioClipDayMusic"].isPlaying);
             game.Play("click PauseButton", "click PauseHome", "wait 0.1");
             Assert.Equal(7, Game.Save.Level);
