@@ -43,7 +43,7 @@ public class HomeSceneController : MonoBehaviour
         {
             AudioEffectsController.Instance.PlayClickEffect();
             // Level indices passed here are zero-based, one below the mission number.
-            SceneManager1.LoadLevelAsync(0);
+            ScenesLoader.LoadLevelAsync(0);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWO);
@@ -52,7 +52,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[1].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(1);
+            ScenesLoader.LoadLevelAsync(1);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.THREE);
@@ -61,7 +61,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[2].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(2);
+            ScenesLoader.LoadLevelAsync(2);
         });
                  
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.FOUR);
@@ -70,7 +70,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[3].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(3);
+            ScenesLoader.LoadLevelAsync(3);
         });
                   
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.FIVE);
@@ -79,7 +79,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[4].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(4);
+            ScenesLoader.LoadLevelAsync(4);
         });
            
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.SIX);
@@ -88,7 +88,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[5].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(5);
+            ScenesLoader.LoadLevelAsync(5);
         });
         
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.SEVEN);
@@ -97,7 +97,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[6].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(6);
+            ScenesLoader.LoadLevelAsync(6);
         });
                  
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.EIGHT);
@@ -106,7 +106,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[7].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(7);
+            ScenesLoader.LoadLevelAsync(7);
         });
                    
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.NINE);
@@ -115,7 +115,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[8].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(8);
+            ScenesLoader.LoadLevelAsync(8);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TEN);
@@ -124,7 +124,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[9].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(9);
+            ScenesLoader.LoadLevelAsync(9);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.ELEVEN);
@@ -133,7 +133,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[10].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(10);
+            ScenesLoader.LoadLevelAsync(10);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWELVE);
@@ -142,7 +142,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[11].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(11);
+            ScenesLoader.LoadLevelAsync(11);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.THIRTEEN);
@@ -151,7 +151,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[12].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(12);
+            ScenesLoader.LoadLevelAsync(12);
         });
   
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.FOURTEEN);
@@ -160,7 +160,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[13].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(13);
+            ScenesLoader.LoadLevelAsync(13);
         });
   
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.FIFTEEN);
@@ -169,7 +169,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[14].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(14);
+            ScenesLoader.LoadLevelAsync(14);
         });
  
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.SIXTEEN);
@@ -178,7 +178,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[15].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(15);
+            ScenesLoader.LoadLevelAsync(15);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.SEVENTEEN);
@@ -187,7 +187,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[16].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(16);
+            ScenesLoader.LoadLevelAsync(16);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.EIGHTEEN);
@@ -196,7 +196,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[17].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(17);
+            ScenesLoader.LoadLevelAsync(17);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.NINTEEN);
@@ -205,7 +205,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[18].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(18);
+            ScenesLoader.LoadLevelAsync(18);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWENTY);
@@ -214,7 +214,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[19].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(19);
+            ScenesLoader.LoadLevelAsync(19);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWENTYONE);
@@ -223,7 +223,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[20].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(20);
+            ScenesLoader.LoadLevelAsync(20);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWENTYTWO);
@@ -232,7 +232,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[21].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(21);
+            ScenesLoader.LoadLevelAsync(21);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWENTYTHREE);
@@ -241,7 +241,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[22].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(22);
+            ScenesLoader.LoadLevelAsync(22);
         });
 
         mission = PlayerStatistic.Instance.Data.GetMissionStatisticByIndex(MissionIndexes.TWENTYFOUR);
@@ -250,7 +250,7 @@ public class HomeSceneController : MonoBehaviour
         missionPanels[23].SetButtonAction(() =>
         {
             AudioEffectsController.Instance.PlayClickEffect();
-            SceneManager1.LoadLevelAsync(23);
+            ScenesLoader.LoadLevelAsync(23);
         });
 
         // Kept rather than destroyed on close so the same store instance is reused on every open.

@@ -384,7 +384,7 @@ public class MissionController : MonoBehaviour
 	{
 		StopMission();
 		AudioEffectsController.Instance.PlayClickEffect();
-        SceneManager1.LoadNextMissionScene(_missionIndex);
+        ScenesLoader.LoadNextMissionScene(_missionIndex);
 	}
 	
 

@@ -219,13 +219,13 @@ namespace Tests
             game.Play("wait 10");
             Assert.InRange(bird.Triggers.Count(t => t == "PlayAnimation"), 2, 6);
 
-            SceneManager1.LoadDayLevel();
+            ScenesLoader.LoadDayLevel();
             game.Play("wait 0.1");
             Assert.Equal("DayLevelScene", game.Scene);
-            SceneManager1.LoadNightLevel();
+            ScenesLoader.LoadNightLevel();
             game.Play("wait 0.1");
             Assert.Equal("NightLevelScene", game.Scene);
-            SceneManager1.LoadNextMissionScene(3);
+            ScenesLoader.LoadNextMissionScene(3);
             game.Play("wait 0.1");
             Assert.Equal(5, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         }

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class SceneManager1 {
+public class ScenesLoader {
 
     #region Methods
 
