@@ -40,7 +40,7 @@ namespace Example
             Image bar = Image("LoaderBar", Go("Canvas").transform, "loader_bar");
             bar.type = UnityEngine.UI.Image.Type.Filled;
             bar.fillMethod = UnityEngine.UI.Image.FillMethod.Horizontal;
-            var indicator = bar.gameObject.Add<ScoreIndicator2>("_imageIndicator", bar);
+            var indicator = bar.gameObject.Add<ImageScoreIndicator>("_imageIndicator", bar);
             Go("Bootstrap").Add<Bootstrap>("_loaderIndicator", indicator);
         }
 

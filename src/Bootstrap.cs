@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 public class Bootstrap : MonoBehaviour 
 {
     [SerializeField]
-    private ScoreIndicator2 _loaderIndicator;
+    private ImageScoreIndicator _loaderIndicator;
 
     private float _nextLoadingValue;
 

@@ -10,7 +10,7 @@ using TMPro;
 /// image.
 /// </summary>
 [ExecuteInEditMode]
-public class ScoreIndicator2 : MonoBehaviour
+public class ImageScoreIndicator : MonoBehaviour
 {
     [SerializeField] protected Image _imageIndicator;
     [SerializeField] protected float _value;
