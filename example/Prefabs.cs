@@ -13,7 +13,7 @@ namespace Example
         {
             Host.RegisterPrefab(LoadingPopup.PREFAB_NAME, () => Window<LoadingPopupPopupUIController>(LoadingPopup.PREFAB_NAME, w => Text("LoadingText", w, "Loading...")));
             Host.RegisterPrefab(MessageBoxPopup.PREFAB_NAME, MessageBox);
-            Host.RegisterPrefab(StoreSubFrom.PREFAB_NAME, Store);
+            Host.RegisterPrefab(StoreSubForm.PREFAB_NAME, Store);
             Host.RegisterPrefab(GamePlayMenuSubForm.PREFAB_NAME, GamePlayMenu);
             Host.RegisterPrefab(GamePausePopup.PREFAB_NAME, PausePopup);
             Host.RegisterPrefab(GameLosePopup.PREFAB_NAME, LosePopup);
@@ -95,7 +95,7 @@ namespace Example
         {
             GameObject itemPrefab = Host.AsAsset(() => StoreItem(false));
             GameObject abilityPrefab = Host.AsAsset(() => StoreItem(true));
-            GameObject root = Go(StoreSubFrom.PREFAB_NAME);
+            GameObject root = Go(StoreSubForm.PREFAB_NAME);
             Transform t = root.transform;
             var ui = root.Add<StoreSubFormUIController>("_storeItemPrefab", itemPrefab, "_storeAbilityItemPrefab", abilityPrefab);
             string[] containers = { "_clothersContainer", "_abilitiesContainer", "_coinsContainer" };

@@ -20,7 +20,7 @@ public class HomeSceneController : MonoBehaviour
     public Sprite DeactiveSoundSprite;
     public bool isActiveSound;
 
-    private StoreSubFrom _storeSubForm;
+    private StoreSubForm _storeSubForm;
 
     private void Awake()
     {
@@ -254,7 +254,7 @@ public class HomeSceneController : MonoBehaviour
         });
 
         // Kept rather than destroyed on close so the same store instance is reused on every open.
-        _storeSubForm = new StoreSubFrom();
+        _storeSubForm = new StoreSubForm();
         _storeSubForm.DestroyOnClose = false;
 
         // Unsubscribed in OnDestroy; without that the singleton wallet would keep calling into a
