@@ -43,7 +43,7 @@ public class AdsVideoController : MonoBehaviour
     {
         Debug.Log($"Handle result {result}");
         // Stamped on every result, so skipped and failed ads also reset the timer.
-        AdTimer.TimeSinceLastAd = Time.time;
+        AdTimer.LastAdTime = Time.time;
         switch (result)
         {
             case ShowResult.Finished:

@@ -93,8 +93,8 @@ public class AudioEffectsController : MonoBehaviour
     /// </summary>
     public void PreLoadSources()
     {
-        var коил = 30;
-        for (int i = 0; i < коил; i++)
+        var sourcesCount = 30;
+        for (int i = 0; i < sourcesCount; i++)
         {
             GameObject gameObjectSource = new GameObject("source");
             gameObjectSource.transform.parent = transform;
@@ -525,7 +525,7 @@ public class AudioEffectsController : MonoBehaviour
         // A fade-out still running would stop the restarted loop.
         if (_enemiesFugitivesEnd != null)
             StopCoroutine(_enemiesFugitivesEnd);
-        StartCoroutine(EnemiesFugitivesStar(_audioClipEnemiesFugitives));
+        StartCoroutine(EnemiesFugitivesStart(_audioClipEnemiesFugitives));
     }
 
     public void PlayEnemiesFugitivesEndEffect()
@@ -540,7 +540,7 @@ public class AudioEffectsController : MonoBehaviour
     /// <summary>
     /// Fades in from 0 to 0.5 in 0.1 steps every 0.25 s of real time, about 1.25 s.
     /// </summary>
-    private IEnumerator EnemiesFugitivesStar(AudioClip audioClipValue)
+    private IEnumerator EnemiesFugitivesStart(AudioClip audioClipValue)
     {
         var source = GetSource(audioClipValue);
         source.loop = true;

@@ -671,7 +671,7 @@ public class MissionController : MonoBehaviour
             }
             // The ad plays only when more than 30 seconds have passed since the last ad and a
             // rewarded video is ready. Otherwise the revive is granted straight away.
-            if (Time.time - AdTimer.TimeSinceLastAd > 30 && Advertisement.IsReady("rewardedVideo"))
+            if (Time.time - AdTimer.LastAdTime > 30 && Advertisement.IsReady("rewardedVideo"))
             AdsVideoController.Instance.PlayVideoAds(ReviveJim);
             else
             {

@@ -27,7 +27,7 @@ public abstract class ModalWindow
         UIController = uiController;
     }
     
-    private GameObject Loadrefab()
+    private GameObject LoadPrefab()
     {
         return Resources.Load<GameObject>(PrefabName);
     }
@@ -38,7 +38,7 @@ public abstract class ModalWindow
     /// </summary>
     public GameObject Instantiate(Transform parent)
     {
-        var prefab = Loadrefab();
+        var prefab = LoadPrefab();
         GameObject = GameObject.Instantiate(prefab);
         // Drops the "(Clone)" suffix so the instance keeps the prefab's name.
         GameObject.name = prefab.name;

@@ -44,7 +44,7 @@ public class PlayerObject : CreatureObject
 
         // Starts the once-per-second score loop, which reschedules itself for the life of the
         // object.
-        StartCoroutine(StartClientWaitingOk());
+        StartCoroutine(AddingScoreEverySecond());
     }
 
     protected void Start()
@@ -68,7 +68,7 @@ public class PlayerObject : CreatureObject
     /// Window in seconds after the first jump in which a second press adds 1 to the remaining jump
     /// force.
     /// </summary>
-    private float ddd = 0.4f;
+    private float _doubleJumpWindow = 0.4f;
     public void JumpUp()
     {
         if (state == JimBehaviourStates.RUNING)
@@ -83,7 +83,7 @@ public class PlayerObject : CreatureObject
         else if (first_jump && state == JimBehaviourStates.JUMPING)
         {
             first_jump = false;
-            if ((Time.time - timer_double_jump) <= ddd)
+            if ((Time.time - timer_double_jump) <= _doubleJumpWindow)
             {
                 _currentJumpForce++;
             }
@@ -191,7 +191,7 @@ public class PlayerObject : CreatureObject
         }
     }
 
-    IEnumerator StartClientWaitingOk()
+    IEnumerator AddingScoreEverySecond()
     {
         yield return new WaitForSeconds(1);
 
@@ -200,7 +200,7 @@ public class PlayerObject : CreatureObject
         float scoreInteractorValue = velocity;
         MakeScoreInteraction(scoreInteractorValue, false, false);
 
-        StartCoroutine(StartClientWaitingOk());
+        StartCoroutine(AddingScoreEverySecond());
     }
 
     public void Stand()

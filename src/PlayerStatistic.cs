@@ -57,7 +57,7 @@ public class PlayerStatistic {
     /// callback runs only after a successful read.
     /// </summary>
     public void Load (Action callback = null) {
-        XmlSerializer filse = new XmlSerializer(typeof(PlayerStatisticData));
+        XmlSerializer serializer = new XmlSerializer(typeof(PlayerStatisticData));
         string path = GetFilePath();
         if (File.Exists(path) == false) {
             _data = new PlayerStatisticData();
@@ -69,7 +69,7 @@ public class PlayerStatistic {
         // _data is left unchanged.
         FileStream file = new FileStream(path, FileMode.Open);
         try {
-            loadedData = filse.Deserialize(file) as PlayerStatisticData;
+            loadedData = serializer.Deserialize(file) as PlayerStatisticData;
         }
         finally {
             file.Close();
@@ -89,10 +89,10 @@ public class PlayerStatistic {
         PlayerStatisticData forRemoveData = new PlayerStatisticData();
         forRemoveData = _data;
 
-        XmlSerializer file = new XmlSerializer(typeof(PlayerStatisticData));
+        XmlSerializer serializer = new XmlSerializer(typeof(PlayerStatisticData));
         string path = GetFilePath();
         TextWriter textWriter = new StreamWriter(path);
-        file.Serialize(textWriter, forRemoveData);
+        serializer.Serialize(textWriter, forRemoveData);
         textWriter.Close();
     }
 

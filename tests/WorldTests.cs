@@ -173,7 +173,7 @@ namespace Tests
             game.Play("wait 0.1");
             Advertisement.TestReady = true;
             Advertisement.TestResult = ShowResult.Skipped;
-            AdTimer.TimeSinceLastAd = -1000f;
+            AdTimer.LastAdTime = -1000f;
             game.Play("click LoseRevive");
             Assert.Equal("3", game.Text("ReviveTriesLeft"));
 
@@ -189,7 +189,7 @@ namespace Tests
 
             game.Play("wait 3");
             Game.Jim.Controller.CreatureObject.MakeHealthInteraction(-1000f, false, true);
-            AdTimer.TimeSinceLastAd = -1000f;
+            AdTimer.LastAdTime = -1000f;
             Advertisement.TestResult = ShowResult.Finished;
             game.Play("wait 0.1", "click LoseRevive", "wait 0.1");
             Assert.Null(game.Text("ReviveTriesLeft"));
