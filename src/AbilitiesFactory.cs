@@ -8,8 +8,7 @@ public class AbilitiesFactory {
 
 
     public static GameObject GetJimImmortalAterRevivalBehaviorPrefab() {
-        GameObject sourse = Resources.Load<GameObject>("JimImmortalAterRevivalBehavior");
-        return sourse;
+        return Resources.Load<GameObject>("JimImmortalAterRevivalBehavior");
     }
 
     /// <summary>

@@ -128,17 +128,9 @@ public class JimCtrl : MonoBehaviour
     /// </summary>
     public Jim.Transfroms GetCurrentTransform()
     {
-        string gameObjectName;
-        string currentTransformName;
-        Jim.Transfroms currentTransform;
+        string[] strings = gameObject.name.Split('~');
+        string currentTransformName = strings[1];
 
-        gameObjectName = gameObject.name;
-
-        string[] strings = gameObjectName.Split('~');
-        currentTransformName = strings[1];
-
-        currentTransform = (Jim.Transfroms)System.Enum.Parse(typeof(Jim.Transfroms), currentTransformName);
-
-        return currentTransform;
+        return (Jim.Transfroms)System.Enum.Parse(typeof(Jim.Transfroms), currentTransformName);
     }
 }

@@ -20,7 +20,7 @@ public class LevelEnvironmentPart : MonoBehaviour {
 
     public Vector2 GetPosition() {
         // Drops z; needs Awake to have run first.
-        return (Vector2)_transform.position;
+        return _transform.position;
     }
 
     public float GetWidth() {

@@ -40,8 +40,7 @@ public class ModalWindowsManager
     {
         // Matches by reference, so a new instance of the same window class counts as a different
         // window and is loaded again.
-        ModalWindow existingModalWindow = ModalWindows.Find(p => p == modalWindow);
-        return existingModalWindow;
+        return ModalWindows.Find(p => p == modalWindow);
     }
 
     private void Load(ModalWindow modalWindow)

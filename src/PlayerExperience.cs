@@ -25,8 +25,7 @@ public class PlayerExperience {
     /// Truncates toward zero: 12.7 m at 10 per meter gives 127.
     /// </summary>
     public static int ConverTraveledDistanceToExperience (float traveledDistance) {
-        int experienceValue = (int) (traveledDistance * GameSettings.Instance.PlayerExpirienceInMeter);
-        return experienceValue;
+        return (int) (traveledDistance * GameSettings.Instance.PlayerExpirienceInMeter);
     }
 
     /// <summary>
@@ -35,8 +34,7 @@ public class PlayerExperience {
     public static int CalculateNewExperience (int previousValueDistance, int currentValueDistance) {
         int beforeExperience = ConverTraveledDistanceToExperience(previousValueDistance);
         int aftereExperience = ConverTraveledDistanceToExperience(currentValueDistance);
-        int expirienceDiff = aftereExperience - beforeExperience;
-        return expirienceDiff;
+        return aftereExperience - beforeExperience;
     }
 
     /// <summary>

@@ -196,9 +196,7 @@ public class PlayerObject : CreatureObject
         yield return new WaitForSeconds(1);
 
         // Adds a fixed 3 score every second.
-        int velocity = 3;
-        float scoreInteractorValue = velocity;
-        MakeScoreInteraction(scoreInteractorValue, false, false);
+        MakeScoreInteraction(3, false, false);
 
         StartCoroutine(AddingScoreEverySecond());
     }

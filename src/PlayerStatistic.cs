@@ -48,8 +48,7 @@ public class PlayerStatistic {
     #region Methods
 
     public string GetFilePath () {
-        string path = Path.Combine(Application.persistentDataPath, FILE_NAME);
-        return path;
+        return Path.Combine(Application.persistentDataPath, FILE_NAME);
     }
 
     /// <summary>
@@ -86,13 +85,10 @@ public class PlayerStatistic {
     /// file.
     /// </summary>
     public void Save () {
-        PlayerStatisticData forRemoveData = new PlayerStatisticData();
-        forRemoveData = _data;
-
         XmlSerializer serializer = new XmlSerializer(typeof(PlayerStatisticData));
         string path = GetFilePath();
         TextWriter textWriter = new StreamWriter(path);
-        serializer.Serialize(textWriter, forRemoveData);
+        serializer.Serialize(textWriter, _data);
         textWriter.Close();
     }
 

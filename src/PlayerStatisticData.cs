@@ -202,8 +202,7 @@ public class PlayerStatisticData {
     /// Null unless type, group and id all match one entry.
     /// </summary>
     public EquippedAbility GetEquippedAbility(AbilitiesTypes type, string equippedGroup, string id) {
-        EquippedAbility ability = EquippedAbilities.Find(p => p.Type == type && p.EquippedGroup == equippedGroup && p.Id == id);
-        return ability;
+        return EquippedAbilities.Find(p => p.Type == type && p.EquippedGroup == equippedGroup && p.Id == id);
     }
 
     #endregion Methods

@@ -10,8 +10,7 @@ public class ScriptableObjectManager {
     /// "path/name".
     /// </summary>
     public static TSource GetInstance <TSource>(string name, string path = null) where TSource : ScriptableObject {
-        TSource source = Resources.Load<TSource>((String.IsNullOrEmpty(path) == true ? String.Empty : path + "/") + name);
-        return source;
+        return Resources.Load<TSource>((String.IsNullOrEmpty(path) == true ? String.Empty : path + "/") + name);
     }
 
     #endregion Methods

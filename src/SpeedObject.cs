@@ -88,8 +88,7 @@ public abstract class SpeedObject : MissionObject {
     public float GetCurrentPercentageSpeed()
     {
         // Inverse of the above. A start speed of 0 gives NaN or infinity instead of a percentage.
-        float percentageSpeed = (_currentSpeed / _startSpeed) * 100;
-        return percentageSpeed;
+        return (_currentSpeed / _startSpeed) * 100;
     }
 
     #endregion Methods
