@@ -33,7 +33,7 @@ public class MissionController : MonoBehaviour
 	[SerializeField]
 	protected int _missionIndex = default(int);
 	public bool IsGameOver = false;
-    public float speed = 100.0f;
+    public float speed = SpeedObject.DEFAULT_SPEED_IN_PERCENT;
     private float _prefSpeed;
 	private int _previousValueDistance = 0;
 	[SerializeField]
@@ -231,7 +231,7 @@ public class MissionController : MonoBehaviour
 	{
         // At mission index 24 the player cannot lose. Dying takes the win path instead, and that
         // win popup offers the revive button.
-        if (_missionIndex == 24)
+        if (_missionIndex == MissionIndexes.TWENTYFOUR)
         {
             CompleteMissionWin();
             return;
@@ -243,7 +243,7 @@ public class MissionController : MonoBehaviour
 	
 	void ShowGameWinPopup ()
 	{
-        if (_missionIndex == 24)
+        if (_missionIndex == MissionIndexes.TWENTYFOUR)
         {
             _gameWinPopupNightLevel = new GameWinPopupNightLevel();
             _gameWinPopupNightLevel.Show(null);
@@ -671,7 +671,7 @@ public class MissionController : MonoBehaviour
             }
             // The ad plays only when more than 30 seconds have passed since the last ad and a
             // rewarded video is ready. Otherwise the revive is granted straight away.
-            if (Time.time - AdTimer.LastAdTime > 30 && Advertisement.IsReady("rewardedVideo"))
+            if (Time.time - AdTimer.LastAdTime > AdTimer.minIntervalBetweenAds && Advertisement.IsReady("rewardedVideo"))
             AdsVideoController.Instance.PlayVideoAds(ReviveJim);
             else
             {
@@ -685,7 +685,7 @@ public class MissionController : MonoBehaviour
         timesContinue++;
         // The popup closed here must match the one that offered the revive. At index 24 that is
         // the night-level win popup.
-        if(_missionIndex != 24)
+        if(_missionIndex != MissionIndexes.TWENTYFOUR)
         {
             _gameLosePopup.Close(null);
         }
