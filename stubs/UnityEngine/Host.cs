@@ -266,11 +266,8 @@ namespace UnityEngine
 
         internal static void LoadScene(int buildIndex)
         {
-            if (!BuildList.TryGetValue(buildIndex, out var entry))
-            {
-                Debug.LogError("Scene with build index " + buildIndex + " couldn't be loaded: it is not in the build list");
-                return;
-            }
+            if (!InBuildList(buildIndex)) return;
+            var entry = BuildList[buildIndex];
             UnloadScene();
             SceneManagement.SceneManager.Active = new SceneManagement.Scene(entry.Name, buildIndex);
             PendingWake = new List<Component>();
@@ -283,6 +280,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Whether the build list holds the index; if not, logs the engine's error.</summary>
+        internal static bool InBuildList(int buildIndex)
+        {
+            if (BuildList.ContainsKey(buildIndex)) return true;
+            Debug.LogError("Scene with build index " + buildIndex + " couldn't be loaded: it is not in the build list");
+            return false;
+        }
+
         internal static int IndexOf(string sceneName)
         {
             foreach (var pair in BuildList) if (pair.Value.Name == sceneName) return pair.Key;
@@ -293,15 +298,14 @@ namespace UnityEngine
 
         #region Input and screen
 
-        /// <summary>Clicks the active, interactable button on the object of this name (also a tap there).</summary>
-        /// <summary>"Name#2" clicks the second such button on screen.</summary>
+        /// <summary>Clicks the active, interactable button on the object of this name (also a tap there);
+        /// "Name#2" clicks the second such button on screen.</summary>
         public static bool Click(string objectName)
         {
             string[] parts = objectName.Split('#');
             int skip = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
             var button = Object.FindObjectsOfType<UI.Button>().Where(b => b.gameObject.name == parts[0]).Skip(skip).FirstOrDefault();
             if (button == null || !button.interactable) return false;
-            if (button == null) return false;
             Rect r = button.GetComponent<RectTransform>().ScreenRect;
             Input.Tap(new Vector3(r.x + r.width / 2f, r.y + r.height / 2f, 0));
             button.onClick.Invoke();

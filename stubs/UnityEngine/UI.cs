@@ -130,11 +130,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads at the start of the next frame.</summary>
         public static AsyncOperation LoadSceneAsync(int buildIndex)
         {
-            if (!Host.BuildList.ContainsKey(buildIndex))
-            {
-                Debug.LogError("Scene with build index " + buildIndex + " couldn't be loaded: it is not in the build list");
-                return null;
-            }
+            if (!Host.InBuildList(buildIndex)) return null;
             Host.PendingLoad = buildIndex;
             return new AsyncOperation();
         }
