@@ -22,7 +22,7 @@ namespace Example
 
         public static void Register()
         {
-            foreach (string phase in new[] { "Snow", "Day", "Evening", "Night" })
+            foreach (string phase in Scenes.Phases)
             {
                 // Difficulty 0 holds parts 1 and 2; difficulty 1 holds the harder parts 3 and 4,
                 // with a second enemy.

@@ -60,8 +60,7 @@ namespace Example
 
         private static GameObject Configure<T>(this GameObject root, System.Func<Transform, object[]> fields) where T : Component
         {
-            object[] values = fields(root.transform);
-            for (int i = 0; i < values.Length; i += 2) Set(root.GetComponent<T>(), (string)values[i], values[i + 1]);
+            SetFields(root.GetComponent<T>(), fields(root.transform));
             return root;
         }
 
@@ -117,11 +116,11 @@ namespace Example
             GameObject countdown = Inactive(Go("PanelCountdown", t));
             GameObject logo = Go("MissionStartLogo", t);
             var logoFields = new object[8];
-            string[] phases = { "Day", "Evening", "Night", "Snow" };
             for (int i = 0; i < 4; i++)
             {
-                logoFields[i * 2] = "_logoLevel" + phases[i];
-                logoFields[i * 2 + 1] = Inactive(Image("Logo" + phases[i], logo.transform, "logo_" + phases[i].ToLower()).gameObject);
+                string phase = Scenes.Phases[i];
+                logoFields[i * 2] = "_logoLevel" + phase;
+                logoFields[i * 2 + 1] = Inactive(Image("Logo" + phase, logo.transform, "logo_" + phase.ToLower()).gameObject);
             }
             root.Add<GamePlayMenuSubFormUIController>(
                 "_buttonPause", Button("PauseButton", t, new Rect(1800, 960, 100, 100)),
